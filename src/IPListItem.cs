@@ -1,0 +1,9 @@
+using System;
+
+namespace LandeDex
+{
+    public class IPListItem
+    {
+        public string IPWhite { get; set; }
+    }
+}
