@@ -44,7 +44,7 @@ namespace LandeDex
             }
             catch (Exception ex)
             {
-                ActiveAndShowToFront("携趣进程代理:" + ex.ToString());
+                MessageBox.Show("携趣进程代理:" + ex.ToString(), "错误");
             }
         }
         public static void ActiveAndShowToFront(string titleName)

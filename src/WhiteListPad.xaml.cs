@@ -28,7 +28,7 @@ namespace LandeDex
                 "&ukey=" + m_UserInfo.AppKey +
                 "&act=get");
 
-            string[] strRet = retUrl.Split(',');
+            string[] strRet = retUrl.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             if (strRet.Length > 0)
             {
                 if (strRet[0].IndexOf("Err")==0)
