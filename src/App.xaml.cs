@@ -40,7 +40,7 @@ namespace LandeDex
                 }
                 Process.Start("update.exe");
                 ActiveAndShowToFront("携趣进程代理");
-                GC.KeepAlive(mutexNew);
+                GC.KeepAlive(myMutex);
             }
             catch (Exception ex)
             {
